@@ -93,7 +93,7 @@ public class StoreData : MonoBehaviour
         LvlUpgradeRed = PlayerPrefs.GetInt("LvlRed");
         LvlUpgradeBlue = PlayerPrefs.GetInt("LvlBlue");
 
-        // Only RedTimePlus is read back from the saved values; BlueTimePlus keeps its default.
         RedTimePlus = PlayerPrefs.GetFloat("RedTimePlus");
+        BlueTimePlus = PlayerPrefs.GetFloat("BlueTimePlus");
     }
 }

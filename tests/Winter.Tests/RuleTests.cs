@@ -29,6 +29,17 @@ public class ShopAndSkinsRules
         Assert.Equal(5000 - 600 - 500 - 2100, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("\t\tFull upgrade", Text("BlueButtonText"));
     }
+
+    [Fact]
+    public void TheBlueTimerIsReadBackAtTheNextStart()
+    {
+        StartWith("Coins", 2000);
+        Do("click Skins", "click ButtonSkin2", "click ButtonSkin2", "click ButtonSkin2");
+        Start(false);
+        Do("click Skins", "click ButtonSkin2");
+        Assert.Equal("Timer sec: \t\t4.7", Text("BlueTimer"));
+        Assert.Equal(4.7f, PlayerPrefs.GetFloat("BlueTimePlus"));
+    }
 }
 
 /// <summary>
