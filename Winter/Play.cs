@@ -17,12 +17,13 @@ public static class Play
     const float Frame = 1f / 60;
 
     /// <summary>
-    /// Loads "Winter" and shows it.
+    /// Loads "Winter" at the end of a first frame, and shows it after the next.
     /// </summary>
     public static void Start()
     {
         WinterScene.Register();
         SceneManager.LoadScene("Winter");
+        Step();
         Step();
         Show();
     }

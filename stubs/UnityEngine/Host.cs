@@ -25,7 +25,6 @@ namespace UnityEngine
         static readonly List<GameObject> destroyed = new List<GameObject>();
         static readonly List<Action> nextFrame = new List<Action>();
         static string sceneToLoad;
-        static bool inFrame;
         static double time, fixedTime;
 
         /// <summary>
@@ -75,7 +74,6 @@ namespace UnityEngine
         /// </summary>
         public static void RunFrame(float seconds)
         {
-            inFrame = true;
             Action[] actions = nextFrame.ToArray();
             nextFrame.Clear();
             foreach (Action action in actions)
@@ -108,7 +106,6 @@ namespace UnityEngine
                 }
             }
             destroyed.Clear();
-            inFrame = false;
             if (sceneToLoad != null)
             {
                 string name = sceneToLoad;
@@ -119,14 +116,7 @@ namespace UnityEngine
 
         internal static void LoadScene(string name)
         {
-            if (inFrame)
-            {
-                sceneToLoad = name;
-            }
-            else
-            {
-                Load(name);
-            }
+            sceneToLoad = name;
         }
 
         static void Load(string name)
@@ -285,7 +275,7 @@ namespace UnityEngine
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object value = field.GetValue(pair.Key);
-                        if ((field.Attributes & FieldAttributes.NotSerialized) == 0)
+                        if (!field.IsDefined(typeof(NonSerializedAttribute), false))
                         {
                             field.SetValue(pair.Value, value != null && copies.ContainsKey(value) ? copies[value] : value);
                         }
