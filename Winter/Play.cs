@@ -88,6 +88,11 @@ public static class Play
                 GameObject receiver = verb == "pass" ? Object.FindObjectsOfType<MovingLet>()[0].gameObject : GameObject.FindGameObjectWithTag("Player");
                 receiver.SendMessage("OnTriggerEnter", nearest);
                 Step();
+                if (verb == "hit")
+                {
+                    // A hit without a shield loads the scene again: one more frame starts it.
+                    Step();
+                }
                 break;
             default:
                 Console.WriteLine("Unknown command \"" + line.Trim() + "\": tap, double, hold S, swipe up, swipe down, click NAME, wait S, pass, hit, eat, quit.");

@@ -114,7 +114,7 @@ public class BladeRules
         Do("hit");
         Assert.False(Ball.Light.activeSelf);
         Assert.True(GameScript.enabled);
-        Assert.Equal(road - 1, GameScript.MainRoad.transform.position.z, 0.2);
+        Assert.Equal(road - 1, GameScript.MainRoad.transform.position.z, 0.3);
         Assert.Equal(0.3, Ball.transform.localScale.z, 0.01);
 
         StartWith("LvlBlue", 1);
