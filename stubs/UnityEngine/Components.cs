@@ -2,7 +2,6 @@
 // renderer, physics or sound: these hold the values that the scripts set and read.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -11,8 +10,7 @@ namespace UnityEngine
         /// <summary>
         /// The camera of the active object tagged "MainCamera".
         /// </summary>
-        public static Camera main => Host.Objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy)
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
     /// <summary>

@@ -209,10 +209,9 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<MonoBehaviour> Running()
+        static MonoBehaviour[] Running()
         {
-            return Objects.ToArray().Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.Components.OfType<MonoBehaviour>().ToArray());
+            return Objects.SelectMany(o => o.Components.OfType<MonoBehaviour>()).ToArray();
         }
 
         static void StartPending()
@@ -231,7 +230,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in Running())
             {
-                if (behaviour.Started && behaviour.enabled && behaviour.gameObject.activeInHierarchy && !behaviour.gameObject.Destroyed)
+                if (behaviour.Started && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                 {
                     Call(behaviour, methodName);
                 }

@@ -84,11 +84,6 @@ namespace UnityEngine
             return Components.OfType<T>().FirstOrDefault();
         }
 
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
-        }
-
         public Component AddComponent(Type type)
         {
             Component component = Attach(type);
