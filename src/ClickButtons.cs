@@ -116,9 +116,7 @@ public class ClickButtons : MonoBehaviour
                     TouchScreen.SetActive(false);
                     Buttons.SetActive(false);
                     CoinsText.text = PlayerPrefs.GetInt("Coins").ToString();
-                    // This reads the flag as an int, while the skin code stores it as the string
-                    // "true" or "false".
-                    bought = PlayerPrefs.GetInt("_boughtBlue");
+                    bought = PlayerPrefs.GetString("_boughtBlue") == "true" ? 1 : 0;
                     MoneyImage.SetActive(false);
                     BestRecord.SetActive(false);
                     TextOnMainForm.SetActive(false);
@@ -185,7 +183,7 @@ public class ClickButtons : MonoBehaviour
                         if (StoreData.LvlUpgradeBlue == 0)
                         {
                             BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
-                            BlueTimerText.text = "Timer sec: 4.6";
+                            BlueTimerText.text = "Timer sec: 4.5";
                         }
                         // Если уровень 1
                         if (StoreData.LvlUpgradeBlue == 1)
@@ -197,7 +195,7 @@ public class ClickButtons : MonoBehaviour
                         if (StoreData.LvlUpgradeBlue == 2)
                         {
                             BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
-                            BlueTimerText.text = "Timer sec: 4.6";
+                            BlueTimerText.text = "Timer sec: 4.7";
                         }
                         // Если уровень 3
                         if (StoreData.LvlUpgradeBlue == 3)

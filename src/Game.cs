@@ -150,10 +150,10 @@ public class Game : MonoBehaviour
             // seconds at speed 5.
             StoreData.Run.color = new Color(StoreData.Run.color.r, StoreData.Run.color.g, StoreData.Run.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
             RunImage.color = new Color(RunImage.color.r, RunImage.color.g, RunImage.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
-            StoreData.SlowTimer.color = new Color(StoreData.Run.color.r, StoreData.Run.color.g, StoreData.Run.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
-            SlowTimerImage.color = new Color(RunImage.color.r, RunImage.color.g, RunImage.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
+            StoreData.SlowTimer.color = new Color(StoreData.SlowTimer.color.r, StoreData.SlowTimer.color.g, StoreData.SlowTimer.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
+            SlowTimerImage.color = new Color(SlowTimerImage.color.r, SlowTimerImage.color.g, SlowTimerImage.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
             StoreData.Protection.color = new Color(StoreData.Protection.color.r, StoreData.Protection.color.g, StoreData.Protection.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
-            ActiveProtectionImage.color = new Color(RunImage.color.r, RunImage.color.g, RunImage.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
+            ActiveProtectionImage.color = new Color(ActiveProtectionImage.color.r, ActiveProtectionImage.color.g, ActiveProtectionImage.color.b, Mathf.PingPong(speed * 0.4f * Time.time, 1));
             // CallFuncittion lets the two-second reset be scheduled once per request; otherwise
             // every physics step would queue another Invoke.
             if (CallFuncittion)

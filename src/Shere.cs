@@ -78,7 +78,7 @@ public class Shere : MonoBehaviour
 
     /// <summary>
     /// Turns on the shield light and sets the slider maximum from the upgrade level of the current
-    /// skin: red 3 to 4.5, blue 4.6 to 4.8.
+    /// skin: red 3 to 4.5, blue 4.5 to 4.8.
     /// </summary>
     public void CheckedProt()
     {
@@ -111,6 +111,11 @@ public class Shere : MonoBehaviour
         {
             LightS.color = BlueColor;
 
+            if (StoreData.LvlUpgradeBlue == 0)
+            {
+                Slider.maxValue = 4.5f;
+                game.MaxValue = 4.5f;
+            }
             if (StoreData.LvlUpgradeBlue == 1)
             {
                 Slider.maxValue = 4.6f;
@@ -218,6 +223,7 @@ public class Shere : MonoBehaviour
             Less = true;
             // The ball shrinks for 1.3 seconds per food; eating again within that time resets the
             // timer.
+            CancelInvoke("LessTimer");
             Invoke("LessTimer", 1.3f);
         }
     }

@@ -117,6 +117,7 @@ public class SwipeAndTouch : MonoBehaviour, IDragHandler, IBeginDragHandler, IPo
                 game.rightProt = true;
                 NoUpgrade = true;
             }
+            CountClicks = 0;
 
         }
 

@@ -36,6 +36,7 @@ namespace UnityEngine
         {
             public MonoBehaviour Owner;
             public double Due;
+            public string Method;
             public Action Call;
             public IEnumerator Routine;
         }
@@ -170,7 +171,12 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour owner, string methodName, float seconds)
         {
-            pending.Add(new Pending { Owner = owner, Due = time + seconds, Call = () => Call(owner, methodName) });
+            pending.Add(new Pending { Owner = owner, Method = methodName, Due = time + seconds, Call = () => Call(owner, methodName) });
+        }
+
+        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+        {
+            pending.RemoveAll(p => p.Owner == owner && p.Method == methodName);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)

@@ -176,6 +176,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Drops this script's pending calls of the named method.
+        /// </summary>
+        public void CancelInvoke(string methodName)
+        {
+            Host.CancelInvoke(this, methodName);
+        }
+
+        /// <summary>
         /// Runs the routine up to its first yield now, and on from each WaitForSeconds when it is due.
         /// </summary>
         public void StartCoroutine(IEnumerator routine)

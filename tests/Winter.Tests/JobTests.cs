@@ -131,6 +131,10 @@ public class JobTests
         Assert.True(GameScript.ActiveProtection.transform.localPosition.x > -600);
         Do("wait 4");
         Assert.True(GameScript.ActiveProtection.transform.localPosition.x <= -600);
+
+        StartWith("skin", 2);
+        Do("tap", "wait 0.5", "double", "wait 0.5");
+        Assert.Equal(4.5f, GameScript.MaxValue);
     }
 
     [Fact]
