@@ -17,7 +17,7 @@ namespace UnityEngine
         /// The file the values are kept in; by default one for each program, in the user's
         /// settings folder.
         /// </summary>
-        public static string FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+        public static string FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify),
             "unity3d", Assembly.GetEntryAssembly()?.GetName().Name ?? "Player", "PlayerPrefs.json");
 
         static Store store;
