@@ -37,7 +37,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public double Due;
             public string Method;
-            public Action Call;
             public IEnumerator Routine;
         }
 
@@ -171,7 +170,7 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour owner, string methodName, float seconds)
         {
-            pending.Add(new Pending { Owner = owner, Method = methodName, Due = time + seconds, Call = () => Call(owner, methodName) });
+            pending.Add(new Pending { Owner = owner, Method = methodName, Due = time + seconds });
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string methodName)
@@ -204,9 +203,9 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (due.Call != null)
+                if (due.Method != null)
                 {
-                    due.Call();
+                    Call(due.Owner, due.Method);
                 }
                 else if (owner.activeInHierarchy)
                 {
