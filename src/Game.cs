@@ -50,7 +50,7 @@ public class Game : MonoBehaviour
     /// refilling the slider.
     /// </summary>
     public static bool Lose = false;
-    private const string LoseR = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+    private const string InterstitialAdUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
     private InterstitialAd ad;
     /// <summary>
     /// Static so it counts restarts across reloads of the "Winter" scene; every fifth restart
@@ -261,7 +261,7 @@ public class Game : MonoBehaviour
         if (CountLose == 5)
         {
             CountLose = 0;
-            ad = new InterstitialAd(LoseR);
+            ad = new InterstitialAd(InterstitialAdUnitId);
             AdRequest request = new AdRequest.Builder().Build();
             ad.LoadAd(request);
             // The handler is attached after LoadAd; the ad is shown only from the loaded event.

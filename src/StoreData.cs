@@ -28,13 +28,13 @@ public class StoreData : MonoBehaviour
     int FirstStartGame;
     public static float RedTimePlus = 3f;
     public static float BlueTimePlus = 4.5f;
-    private const string Baner = "YOUR_BANNER_AD_UNIT_ID";
+    private const string BannerAdUnitId = "YOUR_BANNER_AD_UNIT_ID";
     public ClickButtons clickButtons;
     public Image soundImg;
     void Start()
     {
         
-        BannerView banner = new BannerView(Baner, AdSize.Banner, AdPosition.Bottom);
+        BannerView banner = new BannerView(BannerAdUnitId, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         banner.LoadAd(request);
 
