@@ -11,7 +11,7 @@ public class Coins : MonoBehaviour
     public Text CoinsText; // Монеты
     public Text ShopCoinsText; // Монеты
 
-    private float Number = 1.5f; // Число которое умножается
+    private float ScoreMultiplier = 1.5f; // Число которое умножается
     // Start is called before the first frame update
     void Start()
     {
@@ -25,7 +25,7 @@ public class Coins : MonoBehaviour
     {
         // Reward is score times 1.5, truncated, plus 3; a score of 7 gives 10 + 3 = 13 coins, and
         // a score of 0 still gives 3.
-        coins += (int)(MovingLet.score * Number) + 3;
+        coins += (int)(MovingLet.score * ScoreMultiplier) + 3;
         PlayerPrefs.SetInt("Coins", coins);
         CoinsText.text = PlayerPrefs.GetInt("Coins").ToString();
         ShopCoinsText.text = PlayerPrefs.GetInt("Coins").ToString();
