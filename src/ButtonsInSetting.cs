@@ -79,8 +79,8 @@ public class ButtonsInSetting : MonoBehaviour
                     // seconds.
                     StoreData.RedTimePlus += 0.5f;
                     PlayerPrefs.SetFloat("RedTimePlus", StoreData.RedTimePlus);
-                    RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed + "";
-                    RedTimerText.text = "Timer sec: " + StoreData.RedTimePlus + "";
+                    RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed;
+                    RedTimerText.text = "Timer sec: " + StoreData.RedTimePlus;
                     MainMoneyText.text = Coins.coins.ToString();
                     SkinMoneyText.text = Coins.coins.ToString();
 
@@ -114,7 +114,7 @@ public class ButtonsInSetting : MonoBehaviour
                     }
                     else
                     {
-                        RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed + "";
+                        RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed;
                         RedButtonText.alignment = TextAnchor.MiddleLeft;
                         Red.interactable = true;
                         RedCoins.enabled = true;
@@ -140,8 +140,8 @@ public class ButtonsInSetting : MonoBehaviour
                     PlayerPrefs.SetInt("CostUpgradeBlue", StoreData.CostUpgradeBlue);
                     StoreData.BlueTimePlus += 0.1f;
                     PlayerPrefs.SetFloat("BlueTimePlus", StoreData.BlueTimePlus);
-                    BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
-                    BlueTimerText.text = "Timer sec: \t\t" + StoreData.BlueTimePlus + "";
+                    BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue;
+                    BlueTimerText.text = "Timer sec: \t\t" + StoreData.BlueTimePlus;
                     MainMoneyText.text = Coins.coins.ToString();
                     SkinMoneyText.text = Coins.coins.ToString();
                 }
@@ -151,8 +151,8 @@ public class ButtonsInSetting : MonoBehaviour
                 {
                     StoreData.skin = 2;
                     PlayerPrefs.SetInt("skin", 2);
-                    BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
-                    BlueTimerText.text = "Timer sec: \t\t" + StoreData.BlueTimePlus + "";
+                    BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue;
+                    BlueTimerText.text = "Timer sec: \t\t" + StoreData.BlueTimePlus;
                     BlueButtonText.alignment = TextAnchor.UpperLeft;
                     BlueCoins.enabled = true;
                     RedButtonText.text = "Using";

@@ -128,20 +128,20 @@ public class ClickButtons : MonoBehaviour
                         // Если уровень 0
                         if (StoreData.LvlUpgradeRed == 0)
                         {
-                            RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed + "";
+                            RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed;
                             RedTimerText.text = "Timer sec: 3";
                         }
                         // Если уровень 1
                         if (StoreData.LvlUpgradeRed == 1)
                         {
-                            RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed + "";
+                            RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed;
                             RedTimerText.text = "Timer sec: 3.5";
 
                         }
                         // Если уровень 2
                         if (StoreData.LvlUpgradeRed == 2)
                         {
-                            RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed + "";
+                            RedButtonText.text = "Upgrade: " + StoreData.CostUpgradeRed;
                             RedTimerText.text = "Timer sec: 4";
                         }
                         // Если уровень 3
@@ -182,19 +182,19 @@ public class ClickButtons : MonoBehaviour
                         // Если уровень 0
                         if (StoreData.LvlUpgradeBlue == 0)
                         {
-                            BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
+                            BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue;
                             BlueTimerText.text = "Timer sec: 4.5";
                         }
                         // Если уровень 1
                         if (StoreData.LvlUpgradeBlue == 1)
                         {
-                            BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
+                            BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue;
                             BlueTimerText.text = "Timer sec: 4.6";
                         }
                         // Если уровень 2
                         if (StoreData.LvlUpgradeBlue == 2)
                         {
-                            BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue + "";
+                            BlueButtonText.text = "Upgrade: " + StoreData.CostUpgradeBlue;
                             BlueTimerText.text = "Timer sec: 4.7";
                         }
                         // Если уровень 3
