@@ -51,7 +51,7 @@ public class ClickButtons : MonoBehaviour
     {
         // Keeps the GameObject that carries the AudioSource; the source is fetched again on each
         // sound toggle.
-        Music = GameObject.Find("Music").GetComponent<AudioSource>().gameObject;
+        Music = GameObject.Find("Music");
         scrCoins = GameObject.Find("Main Camera").GetComponent<Coins>();
     }
 

@@ -27,7 +27,7 @@ public class MovingLet : MonoBehaviour
     {
         CountScoreOnStartLevel = score;
         RecordText.text = PlayerPrefs.GetInt("Record").ToString();
-        LevelList = Levels.GetComponent<Levels>().ListSpeedVint;
+        LevelList = Levels.ListSpeedVint;
     }
 
 
