@@ -18,7 +18,6 @@ public class Levels : MonoBehaviour
 
     // speed vint
     public List<float> ListSpeedVint = new List<float>();
-    float ListSpeedVintRot;
     float MinRange = 50f;
     float MaxRange = 55f;
 
@@ -43,8 +42,7 @@ public class Levels : MonoBehaviour
         // holds exactly five entries.
         for (int i = 0; i < 5; ++i)
         {
-            ListSpeedVintRot = Random.Range(MinRange, MaxRange);
-            ListSpeedVint.Add(ListSpeedVintRot);
+            ListSpeedVint.Add(Random.Range(MinRange, MaxRange));
         }
 
         // Below score 70 difficulty rises quickly (road +0.2, spin +3 per level); after that only

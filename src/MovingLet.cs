@@ -11,12 +11,11 @@ public class MovingLet : MonoBehaviour
     public static int score = 0;
     public Text ScoreText;
     public Text RecordText;
-    int CS;
     /// <summary>
     /// Score at the start of the current level; the level goes up when the score is 2 above it.
     /// </summary>
     public static int CountScoreOnStartLevel;
-    GameObject VintPref, VintInst;
+    GameObject VintInst;
     public GameObject[] Vints = new GameObject[3];
     public GameObject PrefabsVints;
     public Levels Levels;
@@ -40,10 +39,9 @@ public class MovingLet : MonoBehaviour
             RecordText.text = PlayerPrefs.GetInt("Record").ToString();
         }
 
-        CS = score - CountScoreOnStartLevel;
         // Compared with == rather than >=, so a 3-point jump between frames would skip the
         // level-up.
-        if (CS == 2)
+        if (score - CountScoreOnStartLevel == 2)
         {
             CountScoreOnStartLevel = score;
             Levels.Level++;
@@ -70,8 +68,7 @@ public class MovingLet : MonoBehaviour
         {
             ++score;
             Destroy(other.transform.parent.gameObject);
-            VintPref = Vints[Random.Range(0, Vints.Length)];
-            VintInst = Instantiate(VintPref, new Vector3(3.45f, 3f, 42f), Quaternion.identity);
+            VintInst = Instantiate(Vints[Random.Range(0, Vints.Length)], new Vector3(3.45f, 3f, 42f), Quaternion.identity);
             VintInst.transform.parent = PrefabsVints.transform;
             ScoreText.text = score.ToString();
 
